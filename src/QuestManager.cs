@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class QuestManager : MonoBehaviour
+{
+	public bool lastQuest, carMission;
+	public GameObject TargetPoint, successTargetPoint;
+}
