@@ -73,9 +73,9 @@ public class Tranformation : MonoBehaviour
 
 	void Update () 
 	{
-        // While driving, exit buttons only appear below speed 10, so the player cannot leave a
-        // moving vehicle; above that, both drive and exit buttons stay hidden.
-        if (driving && dynamic_car) 
+        // While driving a colour car, exit buttons only appear below speed 10, so the player cannot
+        // leave a moving vehicle; above that, both drive and exit buttons stay hidden.
+        if (driving && its_car && dynamic_car) 
         {
             btn_laser.gameObject.SetActive(false);
             board_in.gameObject.SetActive(false);
@@ -536,6 +536,7 @@ public class Tranformation : MonoBehaviour
 	public void bikeout()
 	{
         btn_laser.gameObject.SetActive(true);
+        board_in.gameObject.SetActive(true);
         GetComponent<flying>().btn_flyin.gameObject.SetActive(true);
         driving = false;
         GetComponent<dogsactive>().getActivePlayer().SetActive(true);
