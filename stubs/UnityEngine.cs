@@ -124,8 +124,8 @@ namespace UnityEngine
         }
 
         public Transform GetChild(int index) => children[index];
-        public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);
-        public Transform FindChild(string n) => Find(n);
+        public Transform Find(string name) => children.FirstOrDefault(c => c.name == name);
+        public Transform FindChild(string name) => Find(name);
     }
 
     public class Behaviour : Component { public bool enabled = true; }
