@@ -244,8 +244,10 @@ public class Tranformation : MonoBehaviour
         // The driven car is parked far away at (500, -15, 500) rather than deactivated, so the
         // same scene object can be moved back under a new pickup in drive_yellow.
         dynamic_car.transform.position = new Vector3(500, -15, 500);
+        dynamic_car.tag = "Untagged";
       
         board_in.gameObject.SetActive(true);
+        Fly.gameObject.SetActive(true);
         WalkFromDrive.gameObject.SetActive(false);
         WalkFromDrive_its.gameObject.SetActive(false);
         Drive.gameObject.SetActive(false);
@@ -566,6 +568,7 @@ public class Tranformation : MonoBehaviour
 
 
         bike_canvas.gameObject.SetActive(false);
+        Fly.gameObject.SetActive(true);
         WalkFromDrive.gameObject.SetActive(false);
 		Drive.gameObject.SetActive(false);
 		bike_out_btn.gameObject.SetActive (false);
@@ -592,17 +595,16 @@ public class Tranformation : MonoBehaviour
 		StartCoroutine(dummyoff());
 	}
 	/// <summary>
-	/// Gives the last parked replica gravity after two seconds and removes it five seconds later;
-	/// only the latest replica is held, so calling this twice with no new one in between destroys
-	/// the same object twice.
+	/// Gives the replica parked when it is called gravity after two seconds and removes it five
+	/// seconds later; calling this twice with no new one in between destroys the same object twice.
 	/// </summary>
 	IEnumerator dummyoff()
 	{
-		
+		GameObject dummy = dummy_obj;
 		yield return new WaitForSeconds(2f);
-		dummy_obj.GetComponent<Rigidbody> ().useGravity = true;
+		dummy.GetComponent<Rigidbody> ().useGravity = true;
 		yield return new WaitForSeconds(5f);
-		Destroy (dummy_obj.gameObject);	
+		Destroy (dummy.gameObject);	
 	}
 
 	public void laser()
@@ -610,16 +612,16 @@ public class Tranformation : MonoBehaviour
 		StartCoroutine(laseron());
 	}
 	/// <summary>
-	/// Same two-then-five-second gravity and removal as dummyoff, working on the latest parked
-	/// replica.
+	/// Same two-then-five-second gravity and removal as dummyoff, working on the replica parked
+	/// when it is called.
 	/// </summary>
 	IEnumerator laseron()
 	{
-		
+		GameObject dummy = dummy_obj;
 		yield return new WaitForSeconds (2f);
-		dummy_obj.GetComponent<Rigidbody> ().useGravity = true;
+		dummy.GetComponent<Rigidbody> ().useGravity = true;
 		yield return new WaitForSeconds (5f);
-		Destroy (dummy_obj.gameObject);
+		Destroy (dummy.gameObject);
 	}
 
     public void BatTransfromation(){

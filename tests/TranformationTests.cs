@@ -93,7 +93,7 @@ public class TranformationTests
         Assert.Equal("whitedummy(Clone)", replica.name);
         Assert.Equal((pose.position, car.transform.GetChild(1).rotation), (replica.transform.position, replica.transform.rotation));
         Assert.True(replica.GetComponent<BoxCollider>().enabled && replica.GetComponent<Rigidbody>().useGravity);
-        Showing(true, Dog, Player.board_in);
+        Showing(true, Dog, Player.board_in, Player.Fly);
         Showing(false, Player.drivingCam, Player.WalkFromDrive_its);
     }
 
@@ -117,7 +117,7 @@ public class TranformationTests
         Assert.Equal(new Vector3(5, 2, 35), Dog.transform.position);
         Assert.False(bike);
         Assert.Equal("bike_dummy(Clone)", Player.dummy_obj.name);
-        Showing(true, Dog, Player.board_in);
+        Showing(true, Dog, Player.board_in, Player.Fly);
         Showing(false, Player.bike_cam, Player.bike_canvas, Player.bike_out_btn);
     }
 
