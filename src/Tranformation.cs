@@ -159,8 +159,7 @@ public class Tranformation : MonoBehaviour
         // entering still goes on.
         try
         {
-            GameObject pointer = vehicle.transform.FindChild("Pointer").gameObject;
-            pointer.SetActive(false);
+            vehicle.transform.FindChild("Pointer").gameObject.SetActive(false);
         }
         catch (Exception e){ print(e); }
 
@@ -225,19 +224,19 @@ public class Tranformation : MonoBehaviour
             // The parked replica takes its rotation from the car's second child, not the root, so
             // the replica matches the visible body's heading; this needs at least two children on
             // the car.
-            dummy_obj = Instantiate(yellowdummy, dynamic_car.transform.position, dynamic_car.transform.GetChild(1).transform.rotation) as GameObject;
+            dummy_obj = Instantiate(yellowdummy, dynamic_car.transform.position, dynamic_car.transform.GetChild(1).transform.rotation);
             dummy_obj.GetComponent<BoxCollider>().enabled = true;
             dummy_obj.GetComponent<Rigidbody>().useGravity = true;
         }
         else if (Regex.IsMatch(vehicle.transform.name, "white", RegexOptions.IgnoreCase))
         {
-            dummy_obj = Instantiate(whitedummy, dynamic_car.transform.position, dynamic_car.transform.GetChild(1).transform.rotation) as GameObject;
+            dummy_obj = Instantiate(whitedummy, dynamic_car.transform.position, dynamic_car.transform.GetChild(1).transform.rotation);
             dummy_obj.GetComponent<BoxCollider>().enabled = true;
             dummy_obj.GetComponent<Rigidbody>().useGravity = true;
         }
         else if (Regex.IsMatch(vehicle.transform.name, "red", RegexOptions.IgnoreCase))
         {
-            dummy_obj = Instantiate(reddummy, dynamic_car.transform.position, dynamic_car.transform.GetChild(1).transform.rotation) as GameObject;
+            dummy_obj = Instantiate(reddummy, dynamic_car.transform.position, dynamic_car.transform.GetChild(1).transform.rotation);
             dummy_obj.GetComponent<BoxCollider>().enabled = true;
             dummy_obj.GetComponent<Rigidbody>().useGravity = true;
         }
@@ -510,7 +509,7 @@ public class Tranformation : MonoBehaviour
 		bike_in_btn.gameObject.SetActive(false);
 		board_in.gameObject.SetActive(false);
 
-		dynamic_bike = Instantiate (bike_prefeb, bike.transform.position, bike.transform.rotation) as GameObject;
+		dynamic_bike = Instantiate (bike_prefeb, bike.transform.position, bike.transform.rotation);
         bike_canvas.gameObject.SetActive(true);
 
 
@@ -560,7 +559,7 @@ public class Tranformation : MonoBehaviour
 				dynamic_bike.transform.position.x + 5, dynamic_bike.transform.position.y, dynamic_bike.transform.position.z + 5);
 		}
 		// The replica needs the bike, so it is made before the bike is deactivated and destroyed.
-		dummy_obj = Instantiate (bike_dummy, dynamic_bike.transform.position,dynamic_bike.transform.GetChild(1).transform.rotation) as GameObject;
+		dummy_obj = Instantiate (bike_dummy, dynamic_bike.transform.position,dynamic_bike.transform.GetChild(1).transform.rotation);
 		dummy_obj.GetComponent<BoxCollider> ().enabled = true;
 		dummy_obj.GetComponent<Rigidbody> ().useGravity = true;
 		dynamic_bike.SetActive (false);
