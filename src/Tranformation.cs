@@ -241,7 +241,7 @@ public class Tranformation : MonoBehaviour
             dummy_obj.GetComponent<Rigidbody>().useGravity = true;
         }
         // The driven car is parked far away at (500, -15, 500) rather than deactivated, so the
-        // same scene object can be moved back under a new pickup in drive_yellow.
+        // same scene object can be moved back under a new pickup in drive_its_car.
         dynamic_car.transform.position = new Vector3(500, -15, 500);
         dynamic_car.tag = "Untagged";
       
@@ -363,15 +363,15 @@ public class Tranformation : MonoBehaviour
 
         if (Regex.IsMatch(vehicle.transform.name, "yellow", RegexOptions.IgnoreCase))
         {
-            drive_yellow("yellow");
+            drive_its_car("yellow");
         }
         else if (Regex.IsMatch(vehicle.transform.name, "white", RegexOptions.IgnoreCase))
         {
-            drive_yellow("white");
+            drive_its_car("white");
         }
         else if (Regex.IsMatch(vehicle.transform.name, "red", RegexOptions.IgnoreCase))
         {
-            drive_yellow("red");
+            drive_its_car("red");
         }
 
     }
@@ -381,23 +381,23 @@ public class Tranformation : MonoBehaviour
     /// Moves the matching scene car onto the pickup's pose and drives it; the pickup is sent to (0,
     /// 0, 50), so only one copy stays visible.
     /// </summary>
-    void drive_yellow(string car)
+    void drive_its_car(string colour)
     {
-        if(car == "yellow")
+        if(colour == "yellow")
 		{
 			dynamic_car = yellow_car;
             dynamic_car.transform.position = vehicle.transform.position;
             dynamic_car.transform.rotation = vehicle.transform.rotation;
 			
 		}
-		else if(car=="red")
+		else if(colour=="red")
 		{
 			dynamic_car = red_car;
             dynamic_car.transform.position = vehicle.transform.position;
             dynamic_car.transform.rotation = vehicle.transform.rotation;
 			
 		}
-		else if(car=="white")
+		else if(colour=="white")
 		{
 			dynamic_car = white_car;
             dynamic_car.transform.position = vehicle.transform.position;
